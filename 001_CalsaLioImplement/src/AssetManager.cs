@@ -1,0 +1,165 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+
+namespace CalsaLio.Implement
+{
+    internal class AssetManager : IAssetManager
+    {
+        static readonly IDictionary<string, AssetBundle> _assetBundles = new Dictionary<string, AssetBundle>();
+        static IList<string> _downloadingKey = new List<string>();
+
+        public void LoadAssetbundle(string url, int version, bool useCache, Action<float> process, Action<AssetBundle> callback)
+        {
+            // The key is the URL followed by the version digits, so "a1" with version 23 and "a12"
+            // with version 3 both give "a123" and share one entry.
+            var key = url + version.ToString();
+
+            // A request for a key already downloading is dropped without calling either callback,
+            // so a second caller waiting on the same bundle never hears back.
+            if(_downloadingKey.Contains(key))
+                return;
+
+            AssetBundle asset;
+            // The "!asset" test also catches a cached bundle whose native object Unity has already
+            // destroyed, and downloads it again.
+            if(!_assetBundles.TryGetValue(key, out asset) || !asset)
+            {
+                _downloadingKey.Add(key);
+                CalsaLio6.Instance.StartCoroutine(DownloadAssetBundle(url, version, useCache, key, process, callback));
+            }
+            else
+            {
+                // process and callback are called without a null check here, unlike the download
+                // path, which swaps nulls for empty delegates.
+                process(1);
+                callback(asset);
+            }
+        }
+
+        public void LoadAssetBundle<T>(string url, int version, bool useCache, Action<T[]> completed) where T : UnityEngine.Object
+        {
+            // Completes with an empty array rather than null when the bundle could not be loaded.
+            LoadAssetbundle(url, version, useCache, null, (asset) =>
+            {
+                if(asset)
+                    CalsaLio6.Instance.StartCoroutine(Load<T>(asset, completed));
+                else
+                    completed(new T[0]);
+            });
+        }
+
+        public void LoadAssetBundle<T>(string name, string url, int version, bool useCache, Action<T> completed) where T : UnityEngine.Object
+        {
+            LoadAssetbundle(url, version, useCache, null, (asset) =>
+            {
+                if(asset)
+                    CalsaLio6.Instance.StartCoroutine(Load(name, asset, completed));
+                else
+                    completed(default(T));
+            });
+        }
+
+        public void Unload(string url, int version)
+        {
+            var key = url + version.ToString();
+
+            if(_assetBundles.ContainsKey(key))
+            {
+                // Unload(true) also destroys every object already loaded from this bundle,
+                // including ones still in use.
+                _assetBundles[key].Unload(true);
+                _assetBundles.Remove(key);
+            }
+        }
+
+        public void UnloadAssets()
+        {
+            // Entries whose bundle was destroyed elsewhere are skipped, and all entries are
+            // dropped from the map afterwards.
+            foreach(var i in _assetBundles)
+            {
+                if(i.Value)
+                    i.Value.Unload(true);
+            }
+
+            _assetBundles.Clear();
+        }
+
+        /// <summary>
+        /// Only a bundle that loaded without error is cached; on failure completed gets null.
+        /// </summary>
+        IEnumerator DownloadAssetBundle(string url, int version, bool useCached, string key, Action<float> progress, Action<AssetBundle> completed)
+        {
+            url = WWW.EscapeURL(url, Encoding.UTF8);
+            progress = progress ?? ((float p) => { });
+            completed = completed ?? ((AssetBundle ab) => { });
+
+            WWW w3;
+            if(useCached)
+            {
+                // LoadFromCacheOrDownload needs the cache system to be ready first, so this waits
+                // one frame at a time.
+                while(!Caching.ready)
+                    yield return null;
+
+                w3 = WWW.LoadFromCacheOrDownload(url, version);
+            }
+            else
+                w3 = new WWW(url);
+
+            using(w3)
+            {
+                // The loop also stops on the first error so that a failed request does not spin
+                // until isDone.
+                while(!w3.isDone && string.IsNullOrEmpty(w3.error))
+                {
+                    progress(w3.progress);
+                    yield return null;
+                }
+
+                var bundle = string.IsNullOrEmpty(w3.error) ? w3.assetBundle : null;
+                if(bundle)
+                    _assetBundles[key] = bundle;
+
+                completed(bundle);
+
+                // The key is cleared only after completed returns, so if completed throws, the key
+                // stays marked as downloading and later loads for it are ignored.
+                _downloadingKey.Remove(key);
+            }
+        }
+
+        IEnumerator Load<T>(AssetBundle asset, Action<T[]> completed) where T : UnityEngine.Object
+        {
+            while(!Caching.ready)
+                yield return null;
+
+            var assetAsync = asset.LoadAllAssetsAsync<T>();
+            assetAsync.allowSceneActivation = false;
+
+            while(!assetAsync.isDone)
+                yield return null;
+
+            // A failed cast gives null, not an empty array.
+            completed((assetAsync.allAssets) as T[]);
+        }
+
+        IEnumerator Load<T>(string name, AssetBundle asset, Action<T> completed) where T : UnityEngine.Object
+        {
+            while(!Caching.ready)
+                yield return null;
+
+            var assetAsync = asset.LoadAssetAsync<T>(name);
+            assetAsync.allowSceneActivation = false;
+
+            while(!assetAsync.isDone)
+                yield return null;
+
+            completed(assetAsync.asset as T);
+        }
+
+    }
+}
