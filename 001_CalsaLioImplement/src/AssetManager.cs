@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 
 namespace CalsaLio.Implement
@@ -93,7 +92,6 @@ namespace CalsaLio.Implement
         /// </summary>
         IEnumerator DownloadAssetBundle(string url, int version, bool useCached, string key, Action<float> progress, Action<AssetBundle> completed)
         {
-            url = WWW.EscapeURL(url, Encoding.UTF8);
             progress = progress ?? ((float p) => { });
             completed = completed ?? ((AssetBundle ab) => { });
 

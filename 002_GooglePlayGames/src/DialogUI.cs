@@ -127,7 +127,7 @@ public class DialogUI : MonoBehaviour
     public void UpdateView()
     {
         LevelInfoStorage levelData = GameData.GameSetting.LevelData;
-        views.score.text = levelData.BestScore.Value.ToString("n0");
+        views.score.text = levelData.Score.Value.ToString("n0");
         views.bestScore.text = levelData.BestScore.Value.ToString("n0");
         // Total level count is (maxTurn + 1) rounds times the configured levels; e.g. maxTurn 2
         // with 5 levels gives 15, so LevelIndex 0 reads "01/015" and fills the bar to 1/15.

@@ -16,6 +16,10 @@ public class GridAd : MonoBehaviour {
     HF.GE.AttachEvent("DidTouchNewGame", -99, OnNewGame);
   }
 
+  void Start() {
+    StartCoroutine(ShowBannerAd());
+  }
+
   private void OnStartGame(IEventArg arg) {
     HF.AD.HideBanner();
   }

@@ -51,13 +51,13 @@ public class GridIndex : MonoBehaviour {
     var indexExt = GameData.SpriteAsset.baseNumberSprites + GameData.GameSetting.LevelData.Extends.Value;
     if (indexExt <= indexLen) indexLen = indexExt;
     HF.LG.I("Index Length: {0}", indexLen);
-    _grid.BoardMatrix.FillRandomIndexToMatrix(indexLen);
+    _grid.MatrixData.FillRandomIndexToMatrix(indexLen);
     yield return null;
     HF.GE.RaiseEvent("DidInitedIndex");
   }
 
   private IEnumerator ShuffleSpriteIndexWithFindPath() {
-    _grid.BoardMatrix.Swap();
+    _grid.MatrixData.Swap();
     yield return null;
     HF.GE.RaiseEvent("DidShuffleGrid");
   }

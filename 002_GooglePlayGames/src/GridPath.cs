@@ -192,6 +192,24 @@ public class GridPath {
     return null;
   }
 
+  /// <summary>
+  /// Links two cells on the padded matrix; path holds both ends and the turn points between them,
+  /// in cell coordinates (-1 and the board's size mark the outer lanes).
+  /// </summary>
+  public bool FindPath(Coord c1, Coord c2, out List<Coord> path) {
+    var p1 = new Coord(c1.X + 1, c1.Y + 1);
+    var p2 = new Coord(c2.X + 1, c2.Y + 1);
+    var turns = GetPath(ref p1, ref p2);
+    path = null;
+    if (turns == null) {
+      return false;
+    }
+    turns.Insert(0, p1);
+    turns.Add(p2);
+    path = turns.ConvertAll(c => new Coord(c.X - 1, c.Y - 1));
+    return true;
+  }
+
   private bool GetLinePath(Coord p1, Coord p2, ref List<Coord> paths) {
     paths.Clear();
     if (p1.Y == p2.Y) {

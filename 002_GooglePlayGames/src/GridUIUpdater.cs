@@ -74,7 +74,7 @@ public class GridUIUpdater : MonoBehaviour
     {
         int countRemain = GameData.GameSetting.LevelData.Remind.Value < 0 ? 0 : GameData.GameSetting.LevelData.Remind.Value;
         _playUIObject.findButton.interactable = countRemain > 0;
-        _playUIObject.findButton.GetComponentInChildren<Text>().text = countRemain.ToString();
+        _playUIObject.findButton.GetComponentInChildren<Text>(true).text = countRemain.ToString();
     }
     #endregion
 }

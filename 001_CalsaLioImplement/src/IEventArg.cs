@@ -1,0 +1,6 @@
+public interface IEventArg
+{
+    string Name { get; }
+    object Sender { get; }
+    object Data { get; }
+}
