@@ -38,8 +38,8 @@ namespace CalsaLio.Implement
 
         public void Remove(AdEvent evt, EventHandler handler)
         {
-            // Removing the last handler leaves a null value under the key, and TryGetHandler still
-            // reports it as found.
+            // Removing the last handler leaves a null value under the key, which TryGetHandler
+            // reports as not found.
             if(_handlers.ContainsKey(evt))
                 _handlers[evt] -= handler;
         }
@@ -56,7 +56,7 @@ namespace CalsaLio.Implement
 
         public bool TryGetHandler(AdEvent evt, out EventHandler evtHandler)
         {
-            return _handlers.TryGetValue(evt, out evtHandler);
+            return _handlers.TryGetValue(evt, out evtHandler) && evtHandler != null;
         }
     }
 }

@@ -31,9 +31,9 @@ namespace CalsaLio.Implement
             }
             else
             {
-                // process and callback are called without a null check here, unlike the download
-                // path, which swaps nulls for empty delegates.
-                process(1);
+                // A null process is skipped here, as the typed loads pass none.
+                if(process != null)
+                    process(1);
                 callback(asset);
             }
         }

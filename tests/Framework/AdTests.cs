@@ -75,6 +75,9 @@ namespace Tests.Framework
 
             HF.AD.RemoveEventHandler("events.ad", AdEvent.BannerLoaded, one);
             HF.AD.RaiseAdEvent("events.ad", AdEvent.BannerLoaded);
+            HF.AD.RemoveEventHandler("events.ad", AdEvent.BannerLoaded, two);
+            HF.AD.RaiseAdEvent("events.ad", AdEvent.BannerLoaded);
+            HF.AD.AddEventHandler("events.ad", AdEvent.BannerLoaded, two);
             HF.AD.RemoveEventHandler("events.ad", AdEvent.BannerLoaded);
             HF.AD.RaiseAdEvent("events.ad", AdEvent.BannerLoaded);
             HF.AD.AddEventHandler("events.ad", AdEvent.InterstitialClosed, one);

@@ -31,14 +31,12 @@ namespace Tests.Framework
             return result;
         }
 
-        // Each typed load below uses a version of its own: a typed load of a bundle already cached
-        // calls the null progress delegate (AssetManager.LoadAssetbundle's cached branch).
         [Fact]
         public void BundleAssetsLoadByTypeAndByName()
         {
             var all = Load<TextAsset[]>(done => HF.AS.LoadAssetBundle(_url, 1, false, done));
             Assert.Equal(new[] { "easy", "hard" }, Array.ConvertAll(all, a => a.name));
-            var hard = Load<TextAsset>(done => HF.AS.LoadAssetBundle("hard", _url, 4, false, done));
+            var hard = Load<TextAsset>(done => HF.AS.LoadAssetBundle("hard", _url, 1, false, done));
             Assert.Equal("hard.txt data", hard.text);
         }
 
