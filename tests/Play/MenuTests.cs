@@ -24,6 +24,37 @@ namespace Tests.Play {
       return host.Execute("show");
     }
 
+    [Fact]
+    public void StyleAndMode_ShowTheirSavedProgressAndBoard_TogglesKeptAcrossRuns() {
+      var host = Enter();
+      var saved = LevelInfoStorage.Create(GameData.GameSetting.savedDataKey, GameStyle.Quest, GameMode.Hard);
+      saved.Score.Value = 450;
+      saved.LevelIndex.Value = 2;
+      Social.ReportScore(700, LeaderboardIds.leaderboard_quest, ok => { });
+      var dialog = HF.GC.Find<DialogUI>();
+
+      var shown = Tap(host, "Quest", "Hard", "Music", "Sound");
+
+      Assert.Contains("DialogScore: 450", shown);
+      Assert.Contains("Levels: 03/015", shown);
+      Assert.Contains("buttons: Pause Find Shuffle Play NewGame", shown);
+      Assert.Contains("cannot press: Hard", shown);
+      Assert.Equal("TabOn TabOn TabOff", string.Join(" ", new[] { dialog.classicTab, dialog.timingTab, dialog.questTab }.Select(s => s.state.sprite.name)));
+      Assert.Contains("HighScore1/Score: 700", shown);
+      Console.WriteLine(shown);
+
+      shown = Tap(host, "Classic");
+      Assert.Contains("DialogScore: 0", shown);
+      Assert.DoesNotContain("HighScore1", shown);
+      Console.WriteLine(shown);
+
+      shown = Enter(keepSavedData: true).Execute("show");
+      dialog = HF.GC.Find<DialogUI>();
+      Assert.Equal("MusicOff SoundOff TabOff", dialog.music.state.sprite.name + " " + dialog.sound.state.sprite.name + " " + dialog.classicTab.state.sprite.name);
+      Assert.Contains("cannot press: Hard", shown);
+      Console.WriteLine(shown);
+    }
+
     static int ShownTiles() {
       return GridData.Instance.Cells.Cast<CellObject>().Count(c => c.icon.enabled);
     }

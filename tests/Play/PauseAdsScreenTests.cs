@@ -6,9 +6,8 @@ using Xunit;
 
 namespace Tests.Play {
   public class PauseAdsScreenTests {
-    static Host Open(string screen = "screen 1280 720") {
-      var host = PlayFixture.Start();
-      host.Execute(screen);
+    static Host Open(bool keepSavedData = false) {
+      var host = PlayFixture.Start(keepSavedData);
       EngineHost.Step();
       host.Execute("wait 1");
       return host;
@@ -33,25 +32,135 @@ namespace Tests.Play {
     }
 
     [Fact]
-    public void Probe() {
-      string[] a = null;
+    public void PauseResumeAndQuit_ByButtonsAndTheEscapeKey() {
+      var host = Open();
+      Tap(host, "NewGame", "wait 2");
+      var time = HF.GC.Find<PlaySceneUIObject>().timeImage;
+      Tap(host, "Pause");
+      var fill = time.fillAmount;
+      host.Execute("wait 2");
+
+      Assert.True(GridData.Instance.IsPaused);
+      Assert.Equal(fill, time.fillAmount);
+      Assert.True(GameData.GameSetting.LevelData.TimePlayed.Value > 0);
+      Assert.Equal("Cell 0x0 is not shown", host.Execute("tap Cell 0x0"));
+      Assert.Contains("buttons: Resume Exit", host.Execute("show"));
+
+      Tap(host, "Resume");
+
+      Assert.False(GridData.Instance.IsPaused);
+      Assert.True(time.fillAmount < fill);
+      Assert.Contains("buttons: Pause Find Shuffle" + Environment.NewLine, host.Execute("show"));
+
+      // One press pauses; a second press within half a second is not taken as a quit.
+      host.Execute("key Escape");
+      host.Execute("key Escape");
+      Assert.True(GridData.Instance.IsPaused);
+      Assert.Contains("buttons: Resume Exit", host.Execute("show"));
+
+      host.Execute("wait 0.6");
+      host.Execute("key Escape");
+      host.Execute("wait 1");
+      Assert.False(GridData.Instance.IsPaused);
+      Assert.Contains("NewGame", host.Execute("show"));
+      Assert.False(Application.quitRequested);
+
+      host.Execute("key Escape");
+      Assert.True(Application.quitRequested);
+    }
+
+    [Fact]
+    public void SavedBoard_ComesBackAfterTheScenesAreBuiltAgain_AndPlayGoesOn() {
+      var host = Open();
+      Tap(host, "NewGame", "wait 2");
+      RemovePair(host);
+      var board = (int[,])GridData.Instance.MatrixData.Data.Clone();
+
+      host = Open(keepSavedData: true);
+      Tap(host, "Play", "wait 2");
+
+      Assert.Equal(board, GridData.Instance.MatrixData.Data);
+      Assert.All(GridData.Instance.Cells.Cast<CellObject>(), c => Assert.Equal(GridData.Instance.GetSprite(c.Coordinate), c.icon.enabled ? c.icon.sprite : null));
+      RemovePair(host);
+      Assert.Equal(2 * GameData.GameSetting.scoreSize, GameData.GameSetting.LevelData.Score.Value);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void GameOver_OffersRetryFromTheLevelStart_OnlyWhenLevelDataIsKept(bool keep) {
+      var host = PlayFixture.Start();
+      EngineHost.Step();
+      var data = GameData.GameSetting.LevelData;
+      data.LevelIndex.Value = 2;
+      data.Score.Value = 50;
+      GameData.GameSetting.IsKeepLevelData = keep;
+      host.Execute("wait 1");
+      Tap(host, "Play", "wait 2");
+      RemovePair(host);
+
+      EngineHost.Step(600f);
+      host.Execute("wait 1");
+
+      Assert.Equal(keep ? 2 : 0, data.LevelIndex.Value);
+      Assert.Equal(keep ? 50 : 0, data.Score.Value);
+      if (!keep) {
+        Assert.Equal("Retry is not shown", host.Execute("tap Retry"));
+        return;
+      }
+      Tap(host, "Retry", "wait 2");
+      Assert.Contains("Level: 03 / 01", host.Execute("show"));
+      RemovePair(host);
+      Assert.Equal(60, data.Score.Value);
+    }
+
+    [Fact]
+    public void Ads_BannerOnlyOffPlayInPortrait_WithItsStripKept_InterstitialOnNewGameAndQuit() {
       var host = PlayFixture.Start();
       host.Execute("screen 720 1280");
-      a = AdCalls(() => { EngineHost.Step(); host.Execute("wait 1"); });
-      Console.WriteLine("start: " + string.Join(", ", a));
-      a = AdCalls(() => Tap(host, "NewGame", "wait 2"));
-      Console.WriteLine("new: " + string.Join(", ", a));
-      a = AdCalls(() => Tap(host, "Pause"));
-      Console.WriteLine("pause: " + string.Join(", ", a));
-      a = AdCalls(() => Tap(host, "Resume"));
-      Console.WriteLine("resume: " + string.Join(", ", a));
+
+      Assert.Equal(new[] { "load banner", "load interstitial", "show banner", "show interstitial", "show banner" }, AdCalls(() => { EngineHost.Step(); host.Execute("wait 1"); }));
+      var layout = HF.GC.Find<PlayBoardUILayout>();
+      Assert.Equal(2 * layout.bottomSpaceWithAd, layout.gridLayout.bootomAd.sizeDelta.y);
+      Assert.True(layout.GridContainer.offsetMin.y > layout.gridLayout.bootomAd.sizeDelta.y);
+
+      Assert.Equal(new[] { "load interstitial", "hide banner" }, AdCalls(() => Tap(host, "NewGame", "wait 2")));
+      Assert.Equal(new[] { "show banner" }, AdCalls(() => Tap(host, "Pause")));
+      Assert.Equal(new[] { "hide banner" }, AdCalls(() => Tap(host, "Resume")));
       Tap(host, "Pause");
-      a = AdCalls(() => Tap(host, "Exit"));
-      Console.WriteLine("exit: " + string.Join(", ", a));
-      a = AdCalls(() => { host.Execute("screen 1280 720"); host.Execute("wait 1"); });
-      Console.WriteLine("land: " + string.Join(", ", a));
-      var l = HF.GC.Find<PlayBoardUILayout>();
-      Console.WriteLine(l.gridLayout.bootomAd.sizeDelta + " " + l.GridContainer.offsetMin + " " + l.GridContainer.rect + " " + GridData.Instance.cellSize);
+      Assert.Equal(new[] { "show interstitial" }, AdCalls(() => Tap(host, "Exit")));
+      Assert.Contains("NewGame", host.Execute("show"));
+
+      // In landscape the banner is hidden and a pause does not show it.
+      var landscape = AdCalls(() => { host.Execute("screen 1280 720"); Tap(host, "NewGame", "wait 2"); Tap(host, "Pause"); });
+      Assert.Equal("hide banner", landscape[0]);
+      Assert.DoesNotContain("show banner", landscape);
+    }
+
+    [Fact]
+    public void ScreenSizeChange_RefitsTheBoard_TurnedInPortrait() {
+      var host = Open();
+      Tap(host, "NewGame", "wait 2");
+      var landscape = AssertFitted(false);
+
+      host.Execute("screen 720 1280");
+      host.Execute("wait 0.5");
+
+      Assert.NotEqual(landscape, AssertFitted(true));
+    }
+
+    // The board fills its centred container exactly: its corner cells half a cell inside, columns along x (landscape) or y (portrait).
+    static float AssertFitted(bool portrait) {
+      var cells = GridData.Instance.Cells;
+      var c = GridData.Instance.cellSize;
+      var size = HF.GC.Find<PlayBoardUILayout>().GridContainer.rect.size;
+      int w = cells.GetLength(0), h = cells.GetLength(1);
+      Assert.Equal(Vector2.Scale(c, portrait ? new Vector2(h, w) : new Vector2(w, h)), size);
+      Assert.Equal((c - size) / 2, cells[0, 0].RectTran.anchoredPosition);
+      Assert.Equal((size - c) / 2, cells[w - 1, h - 1].RectTran.anchoredPosition);
+      Assert.Equal(portrait ? new Vector2(0, c.y) : new Vector2(c.x, 0), cells[1, 0].RectTran.anchoredPosition - cells[0, 0].RectTran.anchoredPosition);
+      Assert.Equal(c, cells[w - 1, h - 1].RectTran.sizeDelta);
+      return c.x;
     }
   }
 }
