@@ -93,6 +93,7 @@ public class DialogUIObjects : MonoBehaviour
         gameUIButtons.continuteGame.gameObject.SetActive(false);
         gameUIButtons.newGame.gameObject.SetActive(false);
         gameUIButtons.retryGame.gameObject.SetActive(false);
+        gameUIButtons.nextGame.gameObject.SetActive(false);
 
         gameUIButtons.back.gameObject.SetActive(true);
         gameUIButtons.resume.gameObject.SetActive(false);
@@ -146,6 +147,7 @@ public class DialogUIObjects : MonoBehaviour
         gameUIButtons.back.gameObject.SetActive(false);
         gameUIButtons.retryGame.gameObject.SetActive(false);
         gameUIButtons.playGame.gameObject.SetActive(false);
+        gameUIButtons.nextGame.gameObject.SetActive(false);
 
         gameUIButtons.quitGame.gameObject.SetActive(true);
         gameUIButtons.resume.gameObject.SetActive(true);

@@ -43,6 +43,8 @@ public class GridTimer : MonoBehaviour {
         HF.GE.AttachEvent("ResumeGame", OnResumeGame);
         HF.GE.AttachEvent("GameOverOutOfSwap", OnGameOver);
         HF.GE.AttachEvent("GameOverVictory", OnGameOver);
+        // Runs before GridLevel scores the seconds left, so the time played is saved first.
+        HF.GE.AttachEvent("DidCleanGrid", -1, OnGameOver);
         HF.GE.AttachEvent("QuitGame", OnGameOver);
         HF.GE.AttachEvent("DidSwapGrid", OnInscreaseCombo);
         HF.GE.AttachEvent("DidNotFoundLine", OnResetCombo);

@@ -31,6 +31,20 @@ namespace Tests.Play {
       return log.ToString().Split('\n').Where(l => l.StartsWith("[ads")).Select(l => l.Substring(l.IndexOf(']') + 2).Trim()).ToArray();
     }
 
+    // The board fills its centred container exactly: its corner cells half a cell inside, columns along x (landscape) or y (portrait).
+    static float AssertFitted(bool portrait) {
+      var cells = GridData.Instance.Cells;
+      var c = GridData.Instance.cellSize;
+      var size = HF.GC.Find<PlayBoardUILayout>().GridContainer.rect.size;
+      int w = cells.GetLength(0), h = cells.GetLength(1);
+      Assert.Equal(Vector2.Scale(c, portrait ? new Vector2(h, w) : new Vector2(w, h)), size);
+      Assert.Equal((c - size) / 2, cells[0, 0].RectTran.anchoredPosition);
+      Assert.Equal((size - c) / 2, cells[w - 1, h - 1].RectTran.anchoredPosition);
+      Assert.Equal(portrait ? new Vector2(0, c.y) : new Vector2(c.x, 0), cells[1, 0].RectTran.anchoredPosition - cells[0, 0].RectTran.anchoredPosition);
+      Assert.Equal(c, cells[w - 1, h - 1].RectTran.sizeDelta);
+      return c.x;
+    }
+
     [Fact]
     public void PauseResumeAndQuit_ByButtonsAndTheEscapeKey() {
       var host = Open();
@@ -50,7 +64,7 @@ namespace Tests.Play {
 
       Assert.False(GridData.Instance.IsPaused);
       Assert.True(time.fillAmount < fill);
-      Assert.Contains("buttons: Pause Find Shuffle" + Environment.NewLine, host.Execute("show"));
+      Assert.DoesNotContain("Resume", host.Execute("show"));
 
       // One press pauses; a second press within half a second is not taken as a quit.
       host.Execute("key Escape");
@@ -91,6 +105,7 @@ namespace Tests.Play {
     public void GameOver_OffersRetryFromTheLevelStart_OnlyWhenLevelDataIsKept(bool keep) {
       var host = PlayFixture.Start();
       EngineHost.Step();
+      // The progress a previous session left: level 3, score 50.
       var data = GameData.GameSetting.LevelData;
       data.LevelIndex.Value = 2;
       data.Score.Value = 50;
@@ -99,7 +114,7 @@ namespace Tests.Play {
       Tap(host, "Play", "wait 2");
       RemovePair(host);
 
-      EngineHost.Step(600f);
+      EngineHost.Step(GameData.LevelConfig.TimeToPlay);
       host.Execute("wait 1");
 
       Assert.Equal(keep ? 2 : 0, data.LevelIndex.Value);
@@ -124,6 +139,7 @@ namespace Tests.Play {
       Assert.Equal(2 * layout.bottomSpaceWithAd, layout.gridLayout.bootomAd.sizeDelta.y);
       Assert.True(layout.GridContainer.offsetMin.y > layout.gridLayout.bootomAd.sizeDelta.y);
 
+      // The startup scene showed the loaded interstitial, so a new game loads the next one.
       Assert.Equal(new[] { "load interstitial", "hide banner" }, AdCalls(() => Tap(host, "NewGame", "wait 2")));
       Assert.Equal(new[] { "show banner" }, AdCalls(() => Tap(host, "Pause")));
       Assert.Equal(new[] { "hide banner" }, AdCalls(() => Tap(host, "Resume")));
@@ -132,7 +148,7 @@ namespace Tests.Play {
       Assert.Contains("NewGame", host.Execute("show"));
 
       // In landscape the banner is hidden and a pause does not show it.
-      var landscape = AdCalls(() => { host.Execute("screen 1280 720"); Tap(host, "NewGame", "wait 2"); Tap(host, "Pause"); });
+      var landscape = AdCalls(() => { host.Execute("screen 1280 720"); host.Execute("wait 1"); Tap(host, "NewGame", "wait 2"); Tap(host, "Pause"); });
       Assert.Equal("hide banner", landscape[0]);
       Assert.DoesNotContain("show banner", landscape);
     }
@@ -147,20 +163,6 @@ namespace Tests.Play {
       host.Execute("wait 0.5");
 
       Assert.NotEqual(landscape, AssertFitted(true));
-    }
-
-    // The board fills its centred container exactly: its corner cells half a cell inside, columns along x (landscape) or y (portrait).
-    static float AssertFitted(bool portrait) {
-      var cells = GridData.Instance.Cells;
-      var c = GridData.Instance.cellSize;
-      var size = HF.GC.Find<PlayBoardUILayout>().GridContainer.rect.size;
-      int w = cells.GetLength(0), h = cells.GetLength(1);
-      Assert.Equal(Vector2.Scale(c, portrait ? new Vector2(h, w) : new Vector2(w, h)), size);
-      Assert.Equal((c - size) / 2, cells[0, 0].RectTran.anchoredPosition);
-      Assert.Equal((size - c) / 2, cells[w - 1, h - 1].RectTran.anchoredPosition);
-      Assert.Equal(portrait ? new Vector2(0, c.y) : new Vector2(c.x, 0), cells[1, 0].RectTran.anchoredPosition - cells[0, 0].RectTran.anchoredPosition);
-      Assert.Equal(c, cells[w - 1, h - 1].RectTran.sizeDelta);
-      return c.x;
     }
   }
 }

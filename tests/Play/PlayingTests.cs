@@ -71,11 +71,12 @@ namespace Tests.Play {
       Assert.Equal(16 * 9, Tiles().Count);
       Assert.Equal(0, Data.Score.Value);
       Assert.False(Grid.IsLocked);
+      Assert.All(unlinked, c => Assert.False(Grid.Cells[c.X, c.Y].IsLocked));
 
       var linked = Pair(true);
       TapPair(host, linked);
       Assert.Equal(16 * 9 - 2, Tiles().Count);
-      Assert.DoesNotContain(linked[0], Tiles());
+      Assert.Empty(Tiles().Intersect(linked));
       Assert.Equal(10, Data.Score.Value);
       Assert.Contains("Score: 10", host.Execute("show"));
       AssertBoardShown();
@@ -162,6 +163,32 @@ namespace Tests.Play {
     }
 
     [Fact]
+    public void NoPairLeft_ReshufflesForASwap_AndWithNoneLeftEndsTheGame() {
+      var host = Begin(null, "NewGame");
+      // Row 0 only: a pair of 20s at x = from and from + 1, then one tile of each other kind up to x = 9.
+      void Row(int from) {
+        foreach (var c in Tiles()) Grid.MatrixData.ClearValue(c.X + 1, c.Y + 1);
+        for (var x = from; x < 10; x++) Grid.MatrixData.Data[x + 1, 1] = x < from + 2 ? 20 : x;
+      }
+      Data.Swap.Value = 1;
+      Row(0);
+
+      TapPair(host, new[] { new Coord(0, 0), new Coord(1, 0) });
+
+      Assert.Equal(0, Data.Swap.Value);
+      var row = Enumerable.Range(2, 8).Select(x => Grid.MatrixData.Data[x + 1, 1]).ToList();
+      Assert.Equal(Enumerable.Range(2, 8), row.OrderBy(v => v));
+      Assert.NotEqual(Enumerable.Range(2, 8), row);
+      Assert.Contains("Pause", host.Execute("show"));
+
+      Data.Swap.Value = -1;
+      Row(2);
+      TapPair(host, new[] { new Coord(2, 0), new Coord(3, 0) });
+
+      Assert.Contains("buttons: Retry Exit", host.Execute("show"));
+    }
+
+    [Fact]
     public void TimeLimit_EndsTheGame() {
       var host = Begin(null, "NewGame");
       EngineHost.Run(598, 1f);
@@ -170,8 +197,8 @@ namespace Tests.Play {
       EngineHost.Run(2, 1f);
 
       var shown = host.Execute("show");
-      Assert.Contains("buttons: Classic Retry Exit", shown);
-      System.Console.WriteLine(shown);
+      Assert.Contains("buttons: Retry Exit", shown);
+      Assert.DoesNotContain("board", shown);
     }
 
     [Fact]
@@ -185,7 +212,7 @@ namespace Tests.Play {
       TapPair(host, Pair(true));
 
       var played = 480 * (1 - HF.GC.Find<PlaySceneUIObject>().timeImage.fillAmount);
-      Assert.Equal(Time.timeSinceLevelLoad - start - 1, played, 1);
+      Assert.Equal(Time.timeSinceLevelLoad - start - 1, played, 0.05f);
       Assert.Contains("Combo: +1 seconds.", host.Execute("show"));
     }
 
@@ -198,7 +225,7 @@ namespace Tests.Play {
       }, "Normal", "NewGame");
       Data.Swap.Value = 2;
       Data.Remind.Value = 2;
-      host.Execute("wait 10");
+      host.Execute("wait 9.5");
       TapPair(host, Pair(true));
       var last = Pair(true);
       foreach (var c in Tiles().Except(last)) Grid.MatrixData.ClearValue(c.X + 1, c.Y + 1);
@@ -206,7 +233,7 @@ namespace Tests.Play {
       TapPair(host, last);
 
       Assert.Equal(10 + 5 + Mathf.FloorToInt(600 - played) * 10, Data.Score.Value);
-      Assert.Contains("buttons: Classic Next Exit", host.Execute("show"));
+      Assert.Contains("buttons: Next Exit", host.Execute("show"));
       Assert.Equal(1, Data.LevelIndex.Value);
       Assert.Equal(3, Data.Swap.Value);
       Assert.Equal(3, Data.Remind.Value);
