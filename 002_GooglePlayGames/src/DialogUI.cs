@@ -259,8 +259,6 @@ public class DialogUI : MonoBehaviour
     /// </summary>
     private void Show()
     {
-        // A close still pending from a Hide less than 0.5 s ago would shut the dialog again.
-        StopCoroutine("RunClose");
         UpdateView();
         transform.parent.gameObject.SetActive(true);
     }

@@ -202,9 +202,11 @@ public class GridTimer : MonoBehaviour {
     private void OnTimeout()
     {
         ResetCombo();
-        // Time played is saved as the full limit so a resumed level stays over.
+        // Time played is saved as the full limit; GameOverTimeOut's handlers may restore the level's
+        // start, which OnDisable must not overwrite.
         GameData.GameSetting.LevelData.TimePlayed.Value = _timeToPlay;
         HF.GE.RaiseEvent("GameOverTimeOut");
+        _isPlaying = false;
         enabled = false;
     }
 }

@@ -127,6 +127,13 @@ namespace Tests.Play {
       Assert.Contains("Level: 03 / 01", host.Execute("show"));
       RemovePair(host);
       Assert.Equal(60, data.Score.Value);
+      // Out of time again, then continued after quitting: the level starts again from its start too.
+      EngineHost.Step(GameData.LevelConfig.TimeToPlay);
+      host.Execute("wait 1");
+      Tap(host, "Exit");
+      Tap(host, "Play", "wait 2");
+      RemovePair(host);
+      Assert.Equal(60, data.Score.Value);
     }
 
     [Fact]
