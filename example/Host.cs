@@ -26,7 +26,7 @@ public class Host
             case "tap":
                 return Tap(rest);
             case "key":
-                if (Enum.TryParse(rest, true, out KeyCode key))
+                if (Enum.TryParse(rest, true, out KeyCode key) && Enum.IsDefined(key))
                 {
                     EngineHost.PressKey(key);
                     EngineHost.Step();

@@ -21,7 +21,6 @@ public static class Scenes
         canvas.GetComponent<StartupSceneUI>().loadingTextObj = Node<Text>("Loading", canvas.transform);
         Node("Char", canvas.transform, typeof(Image), typeof(RandomChar));
         new GameObject("StartupScene", typeof(StartupScene));
-        // Last, so that its Start (which raises the config events) comes after RandomChar's Start has found its Image.
         new GameObject("GameLoader", typeof(GameLoader), typeof(GameSetting));
     }
 

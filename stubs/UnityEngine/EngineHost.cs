@@ -80,7 +80,12 @@ namespace UnityEngine
             }
             var running = objects.Where(o => !o.prefab).SelectMany(o => o.components.OfType<Behaviour>().Where(b => b.live)).ToArray();
             foreach (var b in running.Where(b => !b.started))
-                if (b.live) { b.started = true; Lifecycle.Call(b, "Start"); }
+                if (b.live)
+                {
+                    b.started = true;
+                    // A Start that yields runs as a coroutine, as the engine runs it.
+                    if (Lifecycle.Call(b, "Start") is System.Collections.IEnumerator routine) ((MonoBehaviour)b).StartCoroutine(routine);
+                }
             foreach (var b in running)
                 if (b.live && b.started) Lifecycle.Call(b, "Update");
             foreach (var t in _timers.ToArray())

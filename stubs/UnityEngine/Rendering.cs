@@ -19,7 +19,6 @@ namespace UnityEngine
             for (int i = 0; i < _positions.Length && i < positions.Length; i++) _positions[i] = positions[i];
         }
 
-        public Vector3 GetPosition(int index) { return _positions[index]; }
     }
 
     public class Animator : Behaviour

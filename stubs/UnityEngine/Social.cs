@@ -21,12 +21,9 @@ namespace UnityEngine.SocialPlatforms
 
     public interface IScore
     {
-        string leaderboardID { get; }
         long value { get; }
-        string formattedValue { get; }
         string userID { get; }
         int rank { get; }
-        DateTime date { get; }
     }
 }
 
@@ -46,10 +43,8 @@ namespace UnityEngine
         {
             public string leaderboardID { get; set; }
             public long value { get; set; }
-            public string formattedValue { get { return value.ToString("N0"); } }
             public string userID { get; set; }
             public int rank { get; set; }
-            public DateTime date { get; set; }
         }
 
         static readonly LocalUser _localUser = new LocalUser();
@@ -64,8 +59,8 @@ namespace UnityEngine
         {
             if (!_localUser.authenticated) { callback(false); return; }
             var best = _scores.FirstOrDefault(s => s.leaderboardID == board && s.userID == _localUser.id);
-            if (best == null) _scores.Add(new Score { leaderboardID = board, userID = _localUser.id, value = score, date = DateTime.Now });
-            else if (score > best.value) { best.value = score; best.date = DateTime.Now; }
+            if (best == null) _scores.Add(new Score { leaderboardID = board, userID = _localUser.id, value = score });
+            else if (score > best.value) best.value = score;
             callback(true);
         }
 

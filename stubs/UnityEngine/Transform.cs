@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Transform: the hierarchy (parent, children, Find) and position, rotation and scale.
+// Stands in for UnityEngine.Transform: the hierarchy (parent, children, Find) and position and scale; rotation is kept, not applied.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,12 +10,11 @@ namespace UnityEngine
         Vector3 _localPosition;
 
         public virtual Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
-        public Quaternion localRotation { get; set; } = Quaternion.identity;
+        public Quaternion rotation { get; set; } = Quaternion.identity;
         public Vector3 localScale { get; set; } = Vector3.one;
 
         public Transform parent { get { return _parent; } set { SetParent(value); } }
         public Transform root => _parent == null ? this : _parent.root;
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform p) => SetParent(p, true);
@@ -23,7 +22,6 @@ namespace UnityEngine
         {
             if (ReferenceEquals(p, _parent)) return;
             Vector3 pos = position, scale = lossyScale;
-            Quaternion rot = rotation;
             bool was = gameObject.activeInHierarchy;
             _parent?.children.Remove(this);
             _parent = p;
@@ -31,7 +29,6 @@ namespace UnityEngine
             if (worldPositionStays)
             {
                 position = pos;
-                rotation = rot;
                 var ps = p == null ? Vector3.one : p.lossyScale;
                 localScale = new Vector3(scale.x / ps.x, scale.y / ps.y, scale.z / ps.z);
             }
@@ -49,26 +46,21 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get { return _parent == null ? localPosition : _parent.position + _parent.rotation * Vector3.Scale(_parent.lossyScale, localPosition); }
+            get { return _parent == null ? localPosition : _parent.position + Vector3.Scale(_parent.lossyScale, localPosition); }
             set
             {
                 if (_parent == null) { localPosition = value; return; }
-                var v = Quaternion.Inverse(_parent.rotation) * (value - _parent.position);
+                var v = value - _parent.position;
                 var s = _parent.lossyScale;
                 localPosition = new Vector3(v.x / s.x, v.y / s.y, v.z / s.z);
             }
-        }
-        public Quaternion rotation
-        {
-            get { return _parent == null ? localRotation : _parent.rotation * localRotation; }
-            set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
         public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
 
         internal virtual void CopyValues(Transform from)
         {
             _localPosition = from._localPosition;
-            localRotation = from.localRotation;
+            rotation = from.rotation;
             localScale = from.localScale;
         }
 

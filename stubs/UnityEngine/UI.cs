@@ -38,7 +38,6 @@ namespace UnityEngine.UI
         {
             readonly List<Action> _listeners = new List<Action>();
             public void AddListener(Action call) { _listeners.Add(call); }
-            public void RemoveListener(Action call) { _listeners.Remove(call); }
             public void Invoke() { foreach (var call in _listeners.ToArray()) call(); }
         }
 

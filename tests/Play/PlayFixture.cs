@@ -17,8 +17,11 @@ namespace Tests.Play {
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "play-tests", Guid.NewGuid().ToString("N"));
         PlayerPrefs.DeleteAll();
       }
+      UnityEngine.Random.InitState(1);
       Scenes.Register();
       EngineHost.LoadScene(0);
+      // The first frame runs every Start; the config loads in the next.
+      EngineHost.Step();
       return new Host();
     }
   }

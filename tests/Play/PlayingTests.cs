@@ -102,6 +102,8 @@ namespace Tests.Play {
     [InlineData(4, 1, 0)]
     public void MovingLevel_SlidesTheTilesTheLevelsWayIntoTheGap(int level, int dx, int dy) {
       var host = Begin(() => { Data.LevelIndex.Value = level; Data.Score.Value = 1; }, "Play");
+      // From the fifth level on, one more tile kind.
+      Assert.Equal(level < 4 ? 20 : 21, Grid.MatrixData.Data.Cast<int>().Where(i => i >= 0).Distinct().Count());
       int[,] expected = null;
       var pair = Pairs(true).First(p => {
         var m = (int[,])Grid.MatrixData.Data.Clone();

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -9,10 +8,7 @@ namespace Tests.Game
         // A fresh engine, empty settings and no handlers; the game's GameSetting and the shipped LevelConfig.
         static GameSetting NewSetting()
         {
-            EngineHost.Reset();
-            HF.GE.ClearAllEvent();
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "calsalio-gamedata-tests");
-            PlayerPrefs.DeleteAll();
+            Tests.Framework.FrameworkFixture.Reset();
             GameData.LevelConfig = Resources.Load<LevelConfig>("LevelConfig");
             return GameData.GameSetting = new GameObject("Setting").AddComponent<GameSetting>();
         }
