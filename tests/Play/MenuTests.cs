@@ -17,10 +17,7 @@ namespace Tests.Play {
 
     // Taps each button in turn (its event comes 0.1 s later), then what the screen shows.
     static string Tap(Host host, params string[] names) {
-      foreach (var name in names) {
-        Assert.Equal("", host.Execute("tap " + name));
-        host.Execute("wait 0.2");
-      }
+      foreach (var name in names) host.Tap(name);
       return host.Execute("show");
     }
 

@@ -13,10 +13,7 @@ namespace Tests.Play {
       return host;
     }
 
-    static void Tap(Host host, string name, string wait = "wait 1") {
-      Assert.Equal("", host.Execute("tap " + name));
-      host.Execute(wait);
-    }
+    static void Tap(Host host, string name, string wait = "wait 1") => host.Tap(name, wait);
 
     static void RemovePair(Host host) {
       foreach (var c in GridData.Instance.FindPathInMatrix()) Tap(host, "Cell " + c.X + "x" + c.Y, "wait 0.2");

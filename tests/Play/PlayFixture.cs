@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Xunit;
 
 namespace Tests.Play {
   // The start the play tests share: a clean engine and event registry, fresh saved data (unless kept, as after a restart),
@@ -23,6 +24,12 @@ namespace Tests.Play {
       // The first frame runs every Start; the config loads in the next.
       EngineHost.Step();
       return new Host();
+    }
+
+    // Taps a shown button that can be pressed, then waits (a button's event comes 0.1 s after its tap).
+    public static void Tap(this Host host, string name, string wait = "wait 0.2") {
+      Assert.Equal("", host.Execute("tap " + name));
+      host.Execute(wait);
     }
   }
 }

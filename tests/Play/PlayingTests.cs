@@ -14,10 +14,7 @@ namespace Tests.Play {
       EngineHost.Step();
       setup?.Invoke();
       host.Execute("wait 0.5");
-      foreach (var name in taps) {
-        Assert.Equal("", host.Execute("tap " + name));
-        host.Execute("wait 0.2");
-      }
+      foreach (var name in taps) host.Tap(name);
       host.Execute("wait 1");
       return host;
     }
