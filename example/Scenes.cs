@@ -49,6 +49,7 @@ public static class Scenes
         var timing = Node("ComboPanel", top);
         ui.timingImage = Node<Image>("ComboTime", timing.transform);
         Node("Combo", timing.transform, typeof(Text), typeof(DOTweenAnimation));
+        timing.SetActive(false); // GridTimer shows it from a combo's second pair on
 
         var dialog = Node<DialogUI>("DialogUI", Node("Dialog", canvas).transform);
         var d = dialog.transform;

@@ -70,7 +70,7 @@ namespace Tests.Play {
     public void BackgroundBoard_ShowsAndHidesItsTilesUntilAGameStarts_AndAgainAfterQuitting() {
       var host = Enter();
       AssertShowsAndHides(WatchTiles(200));
-      Assert.EndsWith("cannot be pressed", host.Execute("tap Cell 0x0"));
+      Assert.True(GridData.Instance.Cells[0, 0].IsLocked);
 
       Tap(host, "NewGame");
       Assert.All(WatchTiles(160), count => Assert.Equal(GridData.Instance.Cells.Length, count));
@@ -83,6 +83,7 @@ namespace Tests.Play {
     public void GameOver_ReportsTheBestScoreToTheStylesBoard_ShownInTheRows() {
       var host = Enter();
       Tap(host, "Timing", "NewGame");
+      host.Execute("wait 1");
       var pair = GridData.Instance.FindPathInMatrix();
       Tap(host, "Cell " + pair[0].X + "x" + pair[0].Y, "Cell " + pair[1].X + "x" + pair[1].Y);
 
