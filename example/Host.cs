@@ -67,7 +67,7 @@ public class Host
     // While the dialog's parent is shown it covers the top bar and the board: only the buttons inside it can be tapped.
     static bool IsCovered(Component component)
     {
-        var dialog = EngineHost.SceneObjects.Select(o => o.GetComponent<DialogUI>()).FirstOrDefault(d => d != null);
+        var dialog = HF.GC.Find<DialogUI>();
         if (dialog == null || !dialog.transform.parent.gameObject.activeInHierarchy) return false;
         for (var t = component.transform; t != null; t = t.parent)
             if (t == dialog.transform.parent) return false;
@@ -88,7 +88,7 @@ public class Host
         var texts = objects.Select(o => o.GetComponent<Text>()).Where(t => t != null).ToList();
         foreach (var t in texts.Where(t => t.isActiveAndEnabled && !string.IsNullOrEmpty(t.text)))
             text.AppendLine((texts.Count(o => o.name == t.name) > 1 ? t.transform.parent.name + "/" : "") + t.name + ": " + t.text);
-        var ui = objects.Select(o => o.GetComponent<PlaySceneUIObject>()).FirstOrDefault(u => u != null);
+        var ui = HF.GC.Find<PlaySceneUIObject>();
         if (ui != null)
             foreach (var bar in new[] { ui.timeImage, ui.timingImage }.Where(i => i.gameObject.activeInHierarchy))
                 text.AppendLine(bar.name + ": " + Math.Round(bar.fillAmount * 100) + "%");
