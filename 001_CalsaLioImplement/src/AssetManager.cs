@@ -12,14 +12,15 @@ namespace CalsaLio.Implement
 
         public void LoadAssetbundle(string url, int version, bool useCache, Action<float> process, Action<AssetBundle> callback)
         {
-            // The key is the URL followed by the version digits, so "a1" with version 23 and "a12"
-            // with version 3 both give "a123" and share one entry.
-            var key = url + version.ToString();
+            // The key is the URL and the version, split by a sign no version holds.
+            var key = url + "#" + version.ToString();
 
-            // A request for a key already downloading is dropped without calling either callback,
-            // so a second caller waiting on the same bundle never hears back.
+            // A request for a key already downloading waits for that download, then loads again.
             if(_downloadingKey.Contains(key))
+            {
+                CalsaLio6.Instance.StartCoroutine(WaitForDownload(url, version, useCache, key, process, callback));
                 return;
+            }
 
             AssetBundle asset;
             // The "!asset" test also catches a cached bundle whose native object Unity has already
@@ -63,7 +64,7 @@ namespace CalsaLio.Implement
 
         public void Unload(string url, int version)
         {
-            var key = url + version.ToString();
+            var key = url + "#" + version.ToString();
 
             if(_assetBundles.ContainsKey(key))
             {
@@ -125,9 +126,17 @@ namespace CalsaLio.Implement
                 completed(bundle);
 
                 // The key is cleared only after completed returns, so if completed throws, the key
-                // stays marked as downloading and later loads for it are ignored.
+                // stays marked as downloading and later loads for it keep waiting.
                 _downloadingKey.Remove(key);
             }
+        }
+
+        IEnumerator WaitForDownload(string url, int version, bool useCache, string key, Action<float> process, Action<AssetBundle> callback)
+        {
+            while(_downloadingKey.Contains(key))
+                yield return null;
+
+            LoadAssetbundle(url, version, useCache, process, callback);
         }
 
         IEnumerator Load<T>(AssetBundle asset, Action<T[]> completed) where T : UnityEngine.Object
@@ -141,8 +150,8 @@ namespace CalsaLio.Implement
             while(!assetAsync.isDone)
                 yield return null;
 
-            // A failed cast gives null, not an empty array.
-            completed((assetAsync.allAssets) as T[]);
+            // allAssets is typed Object[], so each asset is cast on its own.
+            completed(Array.ConvertAll(assetAsync.allAssets, a => a as T));
         }
 
         IEnumerator Load<T>(string name, AssetBundle asset, Action<T> completed) where T : UnityEngine.Object

@@ -24,9 +24,9 @@ namespace CalsaLio.Implement
                 if(null != handlers)
                 {
                     // Handlers run in ascending order of priority, because SortedList keeps its
-                    // keys sorted.
-                    foreach(var i in handlers)
-                        i.Value.Invoke(arg);
+                    // keys sorted; a copy is walked, so a handler may attach under a new priority.
+                    foreach(var i in new List<EventHandle>(handlers.Values))
+                        i.Invoke(arg);
                 }
             }
         }

@@ -66,9 +66,9 @@ namespace CalsaLio.Implement
 
         private string formatString(string prefix, string type, string mesage, params object[] args)
         {
-            // The message is used as the format string, so a literal brace in it makes
-            // string.Format throw unless it is doubled.
-            return string.Format(prefix + DateTime.Now.ToString("MM/dd/yy H:mm:ss") + " [HFrameLogger] " + type + ": " + mesage, args);
+            // The message is a format string only when arguments come with it, so a message alone
+            // may hold literal braces.
+            return prefix + DateTime.Now.ToString("MM/dd/yy H:mm:ss") + " [HFrameLogger] " + type + ": " + (args.Length > 0 ? string.Format(mesage, args) : mesage);
         }
     }
 }

@@ -189,12 +189,9 @@ namespace CalsaLio.Implement
             set { _soundFXManager.SetVolume(value); }
         }
 
-        /// <summary>
-        /// soundName is not passed on; Stop is called with no arguments.
-        /// </summary>
         public void StopSoundFX(string soundName)
         {
-            _soundFXManager.Stop();
+            _soundFXManager.Stop(soundName);
         }
     }
 }

@@ -53,8 +53,13 @@ namespace CalsaLio.Implement {
 
                 // Rotates the queue: the oldest object is handed out and moved to the back,
                 // whether or not it is still in use. A live object can be taken over and
-                // repositioned. Throws if the pool was created with size zero.
+                // repositioned; a destroyed one (e.g. with its scene) is replaced by a new copy.
+                // Throws if the pool was created with size zero.
                 var obj = _poolObjects[prefabId].Dequeue();
+                if (obj.GameObject == null) {
+                    obj = new ObjectInstance(GameObject.Instantiate(prefab));
+                    obj.Parent = _poolObjects[prefabId].PoolHolder;
+                }
                 _poolObjects[prefabId].Enqueue(obj);
                 obj.Reuse(position, rotation);
                 return obj.GameObject;

@@ -53,10 +53,11 @@ namespace CalsaLio.Implement
                 i.volume = volume;
         }
 
-        public void Stop()
+        public void Stop(string name)
         {
             foreach(var i in _sources)
-                i.Stop();
+                if(i.clip.name == name)
+                    i.Stop();
         }
 
         AudioSource FreeSource()

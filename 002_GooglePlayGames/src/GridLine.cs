@@ -30,11 +30,13 @@ public class GridLine : MonoBehaviour {
   }
 
   /// <summary>
-  /// Stops a pending search so no line is drawn onto a cleared board.
+  /// Stops a pending search or draw so no line is drawn onto a cleared board, and hides the line
+  /// and its end markers.
   /// </summary>
   void OnDidCleanGrid(IEventArg arg) {
     if (_findLine != null) StopCoroutine(_findLine);
     HF.GO.RecyclePool(linePrefab);
+    HF.GO.RecyclePool(nodePrefab);
   }
 
   void OnSelected2Cells(IEventArg arg) {
@@ -58,7 +60,8 @@ public class GridLine : MonoBehaviour {
     yield return null;
 
     if (hasPath) {
-      StartCoroutine(DrawLine(paths));
+      _findLine = DrawLine(paths);
+      StartCoroutine(_findLine);
     } else {
       HF.GE.RaiseEvent("DidNotFoundLine");
     }

@@ -62,6 +62,8 @@ public class GridRemind : MonoBehaviour
     private void OnStopRemind(IEventArg arg)
     {
         UnRemind();
+        // Stays stopped until the next start or reshuffle.
+        _isSticking = true;
     }
 
     private void OnSearchPath(IEventArg arg)

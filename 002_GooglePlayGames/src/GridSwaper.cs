@@ -46,7 +46,7 @@ public class GridSwaper : MonoBehaviour
 
     private bool SwapGrid()
     {
-        if (GameData.GameSetting.LevelData.Swap.Value >= 0)
+        if (GameData.GameSetting.LevelData.Swap.Value > 0)
         {
             GameData.GameSetting.LevelData.Swap.Value--;
             HF.GE.RaiseEvent("ShuffleGridSprite");

@@ -108,7 +108,7 @@ public class LevelUtil {
     public static void Shuffle<T> (T[] array) {
         int n = array.Length;
         for (int i = 0;i < n;i++) {
-            int r = i + (int)( UnityEngine.Random.Range(0f, 1f) * ( n - i ) );
+            int r = UnityEngine.Random.Range(i, n);
             T t = array[r];
             array[r] = array[i];
             array[i] = t;

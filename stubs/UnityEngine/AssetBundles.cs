@@ -94,9 +94,10 @@ namespace UnityEngine
             return new AssetBundleRequest(_assets.OfType<T>().Where(a => string.Equals(a.name, name, StringComparison.OrdinalIgnoreCase)).Take(1).ToArray());
         }
 
+        // Typed Object[] whatever T is, as the engine's request is.
         public AssetBundleRequest LoadAllAssetsAsync<T>() where T : Object
         {
-            return new AssetBundleRequest(_assets.OfType<T>().ToArray());
+            return new AssetBundleRequest(_assets.OfType<T>().ToArray<Object>());
         }
 
         public void Unload(bool unloadAllLoadedObjects)

@@ -38,6 +38,10 @@ namespace Tests.Framework
             Assert.Equal(new[] { "easy", "hard" }, Array.ConvertAll(all, a => a.name));
             var hard = Load<TextAsset>(done => HF.AS.LoadAssetBundle("hard", _url, 1, false, done));
             Assert.Equal("hard.txt data", hard.text);
+
+            // A request made while the bundle is still downloading is served once it is in.
+            var easy = Load<TextAsset>(done => HF.AS.LoadAssetBundle<TextAsset>(_url, 4, false, _ => HF.AS.LoadAssetBundle("easy", _url, 4, false, done)));
+            Assert.Equal("easy.txt data", easy.text);
         }
 
         [Fact]

@@ -36,6 +36,7 @@ namespace Tests.Framework
             Assert.Contains("ERROR: bad x", log);
             Assert.Contains("ASSERT: failed 2", log);
             Assert.DoesNotContain("never", log);
+            Assert.Contains("INFO : {\"level\": 3}", FrameworkFixture.Err(() => HF.LG.I("{\"level\": 3}")));
             HF.LG.EnableLogWarning = false;
             Assert.DoesNotContain("WARNING", LogAll());
         }

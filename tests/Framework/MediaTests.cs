@@ -105,8 +105,10 @@ namespace Tests.Framework
                 Assert.Equal(2, sources.Length);
                 Assert.All(sources, s => Assert.True(s.isPlaying && s.mute && s.volume == 0.5f));
                 Assert.Equal(new Vector3(1, 1, 0), sources[1].transform.position);
+                media.Play("tick");
                 media.StopSoundFX("pop");
                 Assert.All(sources, s => Assert.False(s.isPlaying));
+                Assert.Contains(EngineHost.SceneObjects.Select(o => o.GetComponent<AudioSource>()), s => s && s.clip && s.clip.name == "tick" && s.isPlaying);
             }
             finally
             {

@@ -43,6 +43,12 @@ namespace Tests.Framework
             Assert.Same(holder, a.transform.parent);
             Assert.Same(a, Reuse(prefab));
             Assert.Equal(2, a.GetComponent<Item>().reused);
+
+            // Copies destroyed with their scene are replaced, not handed out.
+            UnityEngine.Object.Destroy(a);
+            UnityEngine.Object.Destroy(b);
+            var c = Reuse(prefab);
+            Assert.True(c && c.activeSelf);
         }
 
         [Fact]

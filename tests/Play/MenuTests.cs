@@ -145,6 +145,7 @@ namespace Tests.Play {
       Assert.Equal("New playGame back", shown());
       d.Hide();
       Assert.False(d.gameObject.activeSelf || d.blackBG.gameObject.activeSelf);
+      d.ShowFinishedDialog(true);
       d.ShowPauseDialog();
       Assert.Equal("Pause Finished quitGame resume", shown());
       d.ShowFinishedDialog(false);

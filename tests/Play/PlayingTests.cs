@@ -180,7 +180,7 @@ namespace Tests.Play {
       Assert.NotEqual(Enumerable.Range(2, 8), row);
       Assert.Contains("Pause", host.Execute("show"));
 
-      Data.Swap.Value = -1;
+      Data.Swap.Value = 0;
       Row(2);
       TapPair(host, new[] { new Coord(2, 0), new Coord(3, 0) });
 
