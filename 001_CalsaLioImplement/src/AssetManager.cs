@@ -18,7 +18,7 @@ namespace CalsaLio.Implement
             // A request for a key already downloading waits for that download, then loads again.
             if(_downloadingKey.Contains(key))
             {
-                CalsaLio6.Instance.StartCoroutine(WaitForDownload(url, version, useCache, key, process, callback));
+                CoroutineRunner.Instance.StartCoroutine(WaitForDownload(url, version, useCache, key, process, callback));
                 return;
             }
 
@@ -28,7 +28,7 @@ namespace CalsaLio.Implement
             if(!_assetBundles.TryGetValue(key, out asset) || !asset)
             {
                 _downloadingKey.Add(key);
-                CalsaLio6.Instance.StartCoroutine(DownloadAssetBundle(url, version, useCache, key, process, callback));
+                CoroutineRunner.Instance.StartCoroutine(DownloadAssetBundle(url, version, useCache, key, process, callback));
             }
             else
             {
@@ -45,7 +45,7 @@ namespace CalsaLio.Implement
             LoadAssetbundle(url, version, useCache, null, (asset) =>
             {
                 if(asset)
-                    CalsaLio6.Instance.StartCoroutine(Load<T>(asset, completed));
+                    CoroutineRunner.Instance.StartCoroutine(Load<T>(asset, completed));
                 else
                     completed(new T[0]);
             });
@@ -56,7 +56,7 @@ namespace CalsaLio.Implement
             LoadAssetbundle(url, version, useCache, null, (asset) =>
             {
                 if(asset)
-                    CalsaLio6.Instance.StartCoroutine(Load(name, asset, completed));
+                    CoroutineRunner.Instance.StartCoroutine(Load(name, asset, completed));
                 else
                     completed(default(T));
             });

@@ -6,19 +6,19 @@ namespace CalsaLio.Implement
     /// Runs the framework's coroutines. Made on first use, kept across scene loads, and made
     /// again if it was destroyed.
     /// </summary>
-    internal class CalsaLio6 : MonoBehaviour
+    internal class CoroutineRunner : MonoBehaviour
     {
-        static CalsaLio6 _instance;
+        static CoroutineRunner _instance;
 
-        public static CalsaLio6 Instance
+        public static CoroutineRunner Instance
         {
             get
             {
                 if(!_instance)
                 {
-                    var go = new GameObject("CalsaLio6");
+                    var go = new GameObject("CoroutineRunner");
                     DontDestroyOnLoad(go);
-                    _instance = go.AddComponent<CalsaLio6>();
+                    _instance = go.AddComponent<CoroutineRunner>();
                 }
                 return _instance;
             }
