@@ -12,7 +12,7 @@ namespace CalsaLio.Implement
 
         public T Find<T>(string name) where T : MonoBehaviour
         {
-            var result = (MonoBehaviour)null;
+            MonoBehaviour result;
 
             // Returns null when the stored component is not of type T, even though the name is
             // registered.

@@ -27,7 +27,7 @@ public class GridLevel : MonoBehaviour {
     // Clearing pays per pair removed plus per whole second left; with 40 s left at 10 per second
     // that adds 400, and overtime counts as zero.
     var scoreByEat = Mathf.FloorToInt(_eatCount * GameData.GameSetting.scorePerEat);
-    var timeLeft = (int) Mathf.FloorToInt(_timeToPlay - GameData.GameSetting.LevelData.TimePlayed.Value);
+    var timeLeft = Mathf.FloorToInt(_timeToPlay - GameData.GameSetting.LevelData.TimePlayed.Value);
     var scoreByTime = (int) (timeLeft * GameData.GameSetting.scorePerSecond);
     scoreByTime = scoreByTime < 0 ? 0 : scoreByTime;
     GameData.GameSetting.LevelData.Score.Value += scoreByEat + scoreByTime;

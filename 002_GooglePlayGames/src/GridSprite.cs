@@ -110,8 +110,7 @@ public class GridSprite : MonoBehaviour {
 
             // Each cell starts at the local origin and is pulled toward its place one at a time,
             // so the full reveal is sequential.
-            Vector3 randomPosition = Vector3.zero;
-            Vector3 reachPosition = randomPosition;
+            Vector3 reachPosition = Vector3.zero;
             _targetCell.transform.localPosition = reachPosition;
 
             _targetCell.Show(_grid.GetSprite(_targetCell.Coordinate));

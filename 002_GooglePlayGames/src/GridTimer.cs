@@ -134,7 +134,7 @@ public class GridTimer : MonoBehaviour {
                 ResetCombo();
             }
 
-            _timming.fillAmount = Mathf.Clamp01(_currentWaitCombo / (_maxWaitCombo));
+            _timming.fillAmount = Mathf.Clamp01(_currentWaitCombo / _maxWaitCombo);
         }
     }
 

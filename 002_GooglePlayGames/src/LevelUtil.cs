@@ -23,7 +23,7 @@ public class LevelUtil {
             }
         }
 
-        return data == string.Empty ? string.Empty : ( data = data.Substring(1) );
+        return data == string.Empty ? string.Empty : data.Substring(1);
     }
 
     /// <summary>

@@ -116,7 +116,7 @@ public class PlayScene : MonoBehaviour {
         int level = GameData.GameSetting.LevelData.LevelIndex.Value + 1;
         level += GameData.GameSetting.LevelData.Turn.Value * GameData.LevelConfig.levels.Length;
         if (level >= GameData.GameSetting.levelPerExt) {
-            int ext = (int) ( (level - level % GameData.GameSetting.levelPerExt) / GameData.GameSetting.levelPerExt);
+            int ext = (level - level % GameData.GameSetting.levelPerExt) / GameData.GameSetting.levelPerExt;
             int nextExtSpriteLen = GameData.SpriteAsset.baseNumberSprites + ext + 1;
             if (nextExtSpriteLen <= GameData.SpriteAsset.listSprites.Count) {
                 GameData.GameSetting.LevelData.Extends.Value = ext;
