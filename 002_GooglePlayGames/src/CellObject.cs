@@ -117,8 +117,8 @@ public class CellObject : MonoBehaviour {
     /// Pausing the tween leaves the scale mid-animation, so the scale is reset by hand. An inactive
     /// object never starts the animation.
     /// </summary>
-    public void MakeRemind (bool isRemending) {
-        if (gameObject.activeSelf && isRemending) {
+    public void MakeRemind (bool isReminding) {
+        if (gameObject.activeSelf && isReminding) {
             _animation.DOPlay();
         } else {
             _animation.DOPause();
@@ -126,8 +126,8 @@ public class CellObject : MonoBehaviour {
         }
     }
 
-    private IEnumerator Remind (bool isRemending) {
+    private IEnumerator Remind (bool isReminding) {
         yield return null;
-        transform.localScale = isRemending ? new Vector3(0.8f, 0.8f, 1f) : Vector3.one;
+        transform.localScale = isReminding ? new Vector3(0.8f, 0.8f, 1f) : Vector3.one;
     }
 }

@@ -105,15 +105,15 @@ public class GridSprite : MonoBehaviour {
         {
             int index = UnityEngine.Random.Range(0, cells.Count);
 
-            CellObject _targetCell = cells[index];
-            Vector3 targetPosition = _targetCell.transform.localPosition;
+            CellObject targetCell = cells[index];
+            Vector3 targetPosition = targetCell.transform.localPosition;
 
             // Each cell starts at the local origin and is pulled toward its place one at a time,
             // so the full reveal is sequential.
             Vector3 reachPosition = Vector3.zero;
-            _targetCell.transform.localPosition = reachPosition;
+            targetCell.transform.localPosition = reachPosition;
 
-            _targetCell.Show(_grid.GetSprite(_targetCell.Coordinate));
+            targetCell.Show(_grid.GetSprite(targetCell.Coordinate));
 
             float delta = 0;
             float speed = 4.0f;
@@ -124,7 +124,7 @@ public class GridSprite : MonoBehaviour {
                 // Lerping from the current point with a growing delta converges quickly; at speed
                 // 4 the loop ends after about a quarter second.
                 reachPosition = Vector3.Lerp(reachPosition, targetPosition, delta);
-                _targetCell.transform.localPosition = reachPosition;
+                targetCell.transform.localPosition = reachPosition;
             }
 
             cells.RemoveAt(index);

@@ -27,7 +27,7 @@ public class GridTimer : MonoBehaviour {
     private GameObject _timingObj;
 
     // Combo percent
-    private Image _timming;
+    private Image _timingImage;
     // Text bonus time
 
     private Text _comboText;
@@ -53,9 +53,9 @@ public class GridTimer : MonoBehaviour {
     void Start()
     {
         enabled = false;
-        _timming = HF.GC.Find<PlaySceneUIObject>().timingImage;
+        _timingImage = HF.GC.Find<PlaySceneUIObject>().timingImage;
         _timeImage = HF.GC.Find<PlaySceneUIObject>().timeImage;
-        _timingObj = _timming.transform.parent.gameObject;
+        _timingObj = _timingImage.transform.parent.gameObject;
         _comboText = _timingObj.transform.Find("Combo").GetComponent<Text>();
     }
 
@@ -134,7 +134,7 @@ public class GridTimer : MonoBehaviour {
                 ResetCombo();
             }
 
-            _timming.fillAmount = Mathf.Clamp01(_currentWaitCombo / _maxWaitCombo);
+            _timingImage.fillAmount = Mathf.Clamp01(_currentWaitCombo / _maxWaitCombo);
         }
     }
 

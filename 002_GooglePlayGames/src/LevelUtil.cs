@@ -39,10 +39,10 @@ public class LevelUtil {
                 result = new int[cols, rows];
 
                 for (int i = 0; i < values.Length; i++) {
-                    var y = i % cols;
+                    var x = i % cols;
                     // With cols 16, index 17 gives column 1 and row 1.
-                    var x = (i - y) / cols;
-                    result[y, x] = int.Parse(values[i]);
+                    var y = (i - x) / cols;
+                    result[x, y] = int.Parse(values[i]);
                 }
             }
         }
@@ -54,11 +54,11 @@ public class LevelUtil {
         int num_row = twoDimension.GetLength(1);
 
         int capacity = num_column * num_row;
-        int y = 0;
+        int x = 0;
         T[] oneArray = new T[capacity];
         for (int i = 0;i < capacity;i++) {
-            y = i % num_column;
-            oneArray[i] = twoDimension[y, (i - y) / num_column];
+            x = i % num_column;
+            oneArray[i] = twoDimension[x, (i - x) / num_column];
         }
         return oneArray;
     }
@@ -71,10 +71,10 @@ public class LevelUtil {
         int rows = (count - remainder) / cols + (remainder > 0 ? 1 : 0);
 
         T[,] twoArray = new T[cols, rows];
-        int y = 0;
+        int x = 0;
         for (int i = 0;i < count;i++) {
-            y = i % cols;
-            twoArray[y, (i - y) / cols] = arr[i];
+            x = i % cols;
+            twoArray[x, (i - x) / cols] = arr[i];
         }
         return twoArray;
     }
